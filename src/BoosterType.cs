@@ -1,0 +1,8 @@
+/// <summary>
+/// Booster kinds, one boosting fishing earnings and one discounting shop prices.
+/// </summary>
+public enum BoosterType
+{
+    FishingEarning,
+    ShopDiscount,
+}

@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class LanguageEntity 
+{
+    public string English;
+    public string Germany;
+    public string Vietnamese;
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Currency paid out as a reward: gold or diamonds.
+/// </summary>
+public enum RewardType
+{
+    Gold,
+    Diamonds,
+}

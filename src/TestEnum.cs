@@ -1,0 +1,8 @@
+/// <summary>
+/// Two-value enum with lowercase member names.
+/// </summary>
+public enum TestEnum
+{
+    one,
+    two
+}
