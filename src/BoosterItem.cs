@@ -75,7 +75,7 @@ public class BoosterItem : MonoBehaviour
             // && binds tighter than ||, so each booster type is checked against its own level. A
             // booster is reachable when it is at most one level above the current level; for
             // example, level 2 unlocks level-3 boosters.
-            if (booster.boosterType == BoosterType.FishingEarn 
+            if (booster.boosterType == BoosterType.FishingEarning 
                 && (playerData.fishingEarnLevel + 1) >= booster.level 
                 || booster.boosterType == BoosterType.ShopDiscount 
                 && (playerData.discountShopLevel +1) >= booster.level)
@@ -111,7 +111,7 @@ public class BoosterItem : MonoBehaviour
     /// </summary>
     public void BuyBooster()
     {
-        if (booster.boosterType == BoosterType.FishingEarn)
+        if (booster.boosterType == BoosterType.FishingEarning)
         {
             playerData.fishingEarnLevel += 1;
         }
@@ -141,7 +141,7 @@ public class BoosterItem : MonoBehaviour
 
         if (!checkHas)
         {
-            if (booster.boosterType == BoosterType.FishingEarn
+            if (booster.boosterType == BoosterType.FishingEarning
                 && (playerData.fishingEarnLevel + 1) >= booster.level
                 || booster.boosterType == BoosterType.ShopDiscount
                 && (playerData.discountShopLevel + 1) >= booster.level)

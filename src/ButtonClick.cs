@@ -21,5 +21,6 @@ public class ButtonClick : MonoBehaviour
 
     private void Action()
     {
+        buttonEvent.Invoke();
     }
 }

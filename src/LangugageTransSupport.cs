@@ -7,6 +7,11 @@ public class LangugageTransSupport : MonoBehaviour
     string originalText;
     private void OnEnable()
     {
-
+        if (textGame == null)
+        {
+            textGame = GetComponent<Text>();
+            originalText = textGame.text;
+        }
+        textGame.text = LanguageManager.Instance.Text(originalText);
     }
 }

@@ -1,4 +1,3 @@
-using MonsterLove.StateMachine;
 public struct MMMoveCatEvent {
     public Cat cat;
 
@@ -116,4 +115,13 @@ public struct SlideCameraEvent {
     public SlideCameraEvent(GameArea _area) {
         area = _area;
     }
+}
+
+public struct MMFinishMoveCatEvent {
+}
+
+public struct WatchAdsEvent {
+}
+
+public struct BuyBoosterEvent {
 }

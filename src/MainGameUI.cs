@@ -110,6 +110,7 @@ MMEventListener<MMGemChangeEvent>, MMEventListener<MMGoldChangeEvent>, MMEventLi
         animateGold = playerData.Gold;
         UpdatePlayerLevel();
         goldIncreaseAnimate = GoldIncreaseByTime();
+        StartCoroutine(goldIncreaseAnimate);
 
         yield return new WaitForSeconds(0.1f);
 

@@ -1,4 +1,3 @@
-using MonsterLove.StateMachine;
 using System.Collections.Generic;
 using UnityEngine;
 

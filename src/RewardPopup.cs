@@ -58,7 +58,7 @@ public class RewardPopup : MonoBehaviour
                 // Gold is formatted through templateList; diamonds and spots show the raw number.
                 goldReward.transform.GetChild(1).GetComponentInChildren<Text>().text = "+ " + templateList.ParseToString(datas[i].value);
             }
-            if(datas[i].item == RewardItem.Diamonds)
+            if(datas[i].item == RewardItem.Gem)
             {
                 gemReward.SetActive(true);
                 gemReward.transform.GetChild(1).GetComponentInChildren<Text>().text = "+ " + datas[i].value;
@@ -68,7 +68,7 @@ public class RewardPopup : MonoBehaviour
                 normalSpotReward.SetActive(true);
                 normalSpotReward.transform.GetChild(1).GetComponentInChildren<Text>().text = "+ " + datas[i].value;
             }
-            if(datas[i].item == RewardItem.Gold)
+            if(datas[i].item == RewardItem.GemSpot)
             {
                 fishingSpotReward.SetActive(true);
                 fishingSpotReward.transform.GetChild(1).GetComponentInChildren<Text>().text = "+ " + datas[i].value;

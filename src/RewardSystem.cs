@@ -59,11 +59,11 @@ public class RewardSystem : MonoBehaviour, MMEventListener<MMLevelUpEvent>
             if (rewardRequire.Fishslot > 0)
             {
                 spotManager.UnlockFishingSpot();
-                rewards.Add(new RewardData(RewardItem.NormalSpot, rewardRequire.Fishslot));
+                rewards.Add(new RewardData(RewardItem.GemSpot, rewardRequire.Fishslot));
             }
 
-            rewardPopup.SetReward(rewards, eventType.level);
             rewardPopup.gameObject.SetActive(true);
+            rewardPopup.SetReward(rewards, eventType.level);
         }
     }
 

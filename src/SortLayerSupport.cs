@@ -1,4 +1,3 @@
-using FancyScrollView;
 using UnityEngine;
 
 public class SortLayerSupport : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MonsterLove.StateMachine;
 using System;
 using TMPro;
 

@@ -35,6 +35,17 @@ public class SpotManager : Singleton<SpotManager> {
                 }
             }
         }
+
+        // Saved cats go straight back on their spots, without the events of a player's move.
+        for (int i = 0; i < dataSave.list.Count; i++) {
+            Spot spot = spots.Find(x => x.ID == dataSave.list[i].id);
+            Cat cat = PoolingSystem.Instance.CreateNewObjectInPool(PoolID.Cat).GetComponent<Cat>();
+            cat.isEgg = dataSave.list[i].isEgg;
+            cat.SetLevel(dataSave.list[i].catLevel);
+            cat.transform.SetParent(spot.transform);
+            cat.transform.localPosition = spot.isFishingSpot ? new Vector3(0.2f, 0.3f) : new Vector3(0f, -0.2f);
+            spot.AddCat(cat);
+        }
     }
 
     public void UnlockFishingSpot() {

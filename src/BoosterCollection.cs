@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[CreateAssetMenu]
+public class BoosterCollection : ScriptableObject {
+    public List<Booster> list;
+}
