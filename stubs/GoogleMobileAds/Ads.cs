@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads Unity plugin (GoogleMobileAds.Api), the parts the game calls
 // that src/GoogleMobileAds does not already hold. No network: loading makes an ad ready at once,
-// and showing a ready ad plays it out at once, raising its events in order.
+// and showing a ready ad plays it out, raising its events in order on the next frame.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -86,8 +86,8 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    /// <summary>Full-screen ad. LoadAd makes it ready and raises OnAdLoaded; Show of a ready ad
-    /// closes it at once (OnAdClosed) and uses it up; Destroy ends it.</summary>
+    /// <summary>Full-screen ad. LoadAd makes it ready and raises OnAdLoaded; Show plays a ready ad,
+    /// which is closed on the next frame (OnAdClosed), and uses it up; Destroy ends it.</summary>
     public class InterstitialAd
     {
         bool loaded;
@@ -116,7 +116,7 @@ namespace GoogleMobileAds.Api
         {
             if (!loaded) return;
             loaded = false;
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            UnityEngine.Host.Later(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
         }
 
         public void Destroy()

@@ -543,13 +543,20 @@ namespace UnityEngine
                 if (c is Text text && text.enabled && text.text != "") parts.Add("\"" + text.text + "\"");
                 if (c is TMPro.TextMeshPro tmp && tmp.enabled && tmp.text != "") parts.Add("\"" + tmp.text + "\"");
                 if (c is Image image && image.enabled && image.sprite != null)
-                    parts.Add("[" + image.sprite.name + (image.fillAmount < 1 ? " " + Math.Round(image.fillAmount * 100) + "%" : "") + "]");
+                    parts.Add("[" + image.sprite.name + (image.fillAmount < 1 ? " " + Math.Round(image.fillAmount * 100) + "%" : "")
+                        + (image.color.r + image.color.g + image.color.b == 0 ? " black" : "") + "]");
                 if (c is SpriteRenderer sprite && sprite.enabled && sprite.sprite != null) parts.Add("[" + sprite.sprite.name + "]");
                 if (c is Button button) parts.Add(button.interactable ? "(button)" : "(button, disabled)");
             }
-            if (parts.Count > 0) sb.AppendLine(new string(' ', depth * 2) + go.name + ": " + string.Join(" ", parts));
+            // Rows that share a name are told apart as NAME#N, the N-th active one, as Find reads it.
+            string label = go.name;
+            List<Transform> twins = go.transform.parent == null ? new List<Transform>()
+                : go.transform.parent.children.Where(t => t.name == go.name && t.gameObject.activeSelf).ToList();
+            if (twins.Count > 1) label += "#" + (twins.IndexOf(go.transform) + 1);
+            bool shown = parts.Count > 0 || twins.Count > 1;
+            if (shown) sb.AppendLine(new string(' ', depth * 2) + label + (parts.Count > 0 ? ": " + string.Join(" ", parts) : ""));
             foreach (Transform child in go.transform.children)
-                if (child.gameObject.activeSelf) Print(child.gameObject, parts.Count > 0 ? depth + 1 : depth, sb);
+                if (child.gameObject.activeSelf) Print(child.gameObject, shown ? depth + 1 : depth, sb);
         }
     }
 }
