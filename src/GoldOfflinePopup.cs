@@ -37,6 +37,8 @@ public class GoldOfflinePopup : MonoBehaviour
             x3Btn.GetComponent<CanvasGroup>().alpha = 0.6f;
             x3Btn.interactable = false;
         }
+        x2Btn.onClick.RemoveAllListeners();
+        x3Btn.onClick.RemoveAllListeners();
         x2Btn.onClick.AddListener(()=> {
             WatchAdsToX2();
         });

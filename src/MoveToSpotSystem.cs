@@ -5,7 +5,7 @@ using DG.Tweening;
 /// Places a pet into the given spot and frees the spot it held before. Also used to send a pet back
 /// to its own spot.
 /// </summary>
-public class MoveToSpotSystem : MonoBehaviour, MMEventListener<MMAssignCatToSpotEvent> {
+public class MoveToSpotSystem : MonoBehaviour, MMEventListener<MMAssignCatToSpotEvent>, MMEventListener<MMSwapCatEvent> {
     public void OnMMEvent(MMAssignCatToSpotEvent eventType) {
         Spot spot1 = SpotManager.Instance.FindSpotByCat(eventType.cat);
         if (spot1) {
@@ -34,11 +34,24 @@ public class MoveToSpotSystem : MonoBehaviour, MMEventListener<MMAssignCatToSpot
         eventType.cat.transform.SetParent(eventType.spot.transform);
     }
 
+    /// <summary>
+    /// Each pet goes to the other's spot.
+    /// </summary>
+    public void OnMMEvent(MMSwapCatEvent eventType) {
+        Spot spot1 = SpotManager.Instance.FindSpotByCat(eventType.cat1);
+        Spot spot2 = SpotManager.Instance.FindSpotByCat(eventType.cat2);
+        spot2.ClearSpot();
+        MMEventManager.TriggerEvent(new MMAssignCatToSpotEvent(eventType.cat1, spot2));
+        MMEventManager.TriggerEvent(new MMAssignCatToSpotEvent(eventType.cat2, spot1));
+    }
+
     private void OnEnable() {
         this.MMEventStartListening<MMAssignCatToSpotEvent>();
+        this.MMEventStartListening<MMSwapCatEvent>();
     }
 
     private void OnDisable() {
         this.MMEventStopListening<MMAssignCatToSpotEvent>();
+        this.MMEventStopListening<MMSwapCatEvent>();
     }
 }

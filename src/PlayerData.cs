@@ -23,10 +23,10 @@ public class PlayerData
 
     public void AddShoppingTimes(int level)
     {
-        // Filled with 30 zeros on first use, so level must be 0 to 29 or the index throws.
+        // Filled with 31 zeros on first use, one per cat level 0 to 30.
         if (catShoppingTimes.Count == 0)
         {
-            for (int i = 0; i < 30; i++)
+            for (int i = 0; i < 31; i++)
             {
                 catShoppingTimes.Add(0);
             }

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -17,14 +20,17 @@ public sealed class World : IDisposable
     {
         Environment.SetEnvironmentVariable("GAME_DATA", data);
         Host.Reset();
+        // The free cat offer after a merge draws from Random: the same draws in every test.
+        UnityEngine.Random.InitState(1);
     }
 
-    /// <summary>What finished tutorials 1 and 2 leave behind, so the game starts past them.</summary>
+    /// <summary>What finished tutorials 1 and 2 leave behind (their merge unlocked cat level 2), so the game starts past them; more tutorial IDs as done too.</summary>
     public World PastTutorials(params int[] more)
     {
         PlayerPrefs.SetInt("Tutorial_1", 1);
         PlayerPrefs.SetInt("Tutorial_2", 1);
         PlayerPrefs.SetInt("FirstBuy", 2);
+        PlayerPrefs.SetInt("HighestLevelCat", 2);
         foreach (int id in more) PlayerPrefs.SetInt("Tutorial_" + id, 1);
         return this;
     }
@@ -33,7 +39,7 @@ public sealed class World : IDisposable
     public World Saved(string file, string json)
     {
         Directory.CreateDirectory(Path.Combine(data, "DataGame"));
-        File.WriteAllText(Path.Combine(data, "DataGame", file + ".json"), json);
+        System.IO.File.WriteAllText(Path.Combine(data, "DataGame", file + ".json"), json);
         return this;
     }
 
@@ -62,6 +68,67 @@ public sealed class World : IDisposable
         Host.Away(seconds);
         Host.Wait(0.5f);
     }
+
+    /// <summary>A PlayerPrefs key as the game leaves it (int or string).</summary>
+    public World Pref(string key, object value)
+    {
+        if (value is int i) PlayerPrefs.SetInt(key, i);
+        else PlayerPrefs.SetString(key, value.ToString());
+        return this;
+    }
+
+    /// <summary>Cats saved on spots: pairs of spot ID and level, a negative level is an egg of that level.</summary>
+    public World Cats(params int[] spotAndLevel)
+    {
+        string[] cats = new string[spotAndLevel.Length / 2];
+        for (int i = 0; i < cats.Length; i++)
+        {
+            int level = spotAndLevel[2 * i + 1];
+            cats[i] = "{\"id\":" + spotAndLevel[2 * i] + ",\"isEgg\":" + (level < 0 ? "true" : "false") + ",\"catLevel\":" + Math.Abs(level) + "}";
+        }
+        return Saved("SpotData", "{\"list\":[" + string.Join(",", cats) + "]}");
+    }
+
+    /// <summary>The player quits and starts the game again on the same saved data.</summary>
+    public void Restart()
+    {
+        Host.Quit();
+        Host.Reset();
+        Start();
+    }
+
+    public void Wait(float seconds) { Host.Wait(seconds); }
+
+    /// <summary>A saved DataGame file, or "prefs" for the PlayerPrefs file.</summary>
+    public JObject File(string name)
+    {
+        string path = name == "prefs" ? Path.Combine(data, "prefs.json") : Path.Combine(data, "DataGame", name + ".json");
+        return JObject.Parse(System.IO.File.ReadAllText(path));
+    }
+
+    /// <summary>The screen's lines of an object and of what is shown below it, trimmed, one a line.</summary>
+    public string Under(string name)
+    {
+        string[] lines = Screen.Split('\n');
+        int at = Array.FindIndex(lines, l => l.TrimStart().StartsWith(name + ":"));
+        if (at < 0) return "";
+        Func<string, int> depth = l => l.Length - l.TrimStart().Length;
+        return string.Join("\n", lines.Skip(at).TakeWhile((l, i) => i == 0 || depth(l) > depth(lines[at])).Select(l => l.Trim()));
+    }
+
+    /// <summary>The cat a spot shows: its number and sprite ("2 cat_2", "1 egg"), "" when empty.</summary>
+    public string Cat(string spot)
+    {
+        string block = Under(spot);
+        Match cat = Regex.Match(block, @"Cat\(Clone\): \[(\w+)\]");
+        return cat.Success ? Regex.Match(block, "Number: \"(\\d+)\"").Groups[1].Value + " " + cat.Groups[1].Value : "";
+    }
+
+    /// <summary>Whether the object is there and active, so on screen.</summary>
+    public bool Shows(string name) { return Find(name) != null; }
+
+    /// <summary>The text a Text shows.</summary>
+    public string Text(string name) { return Get<UnityEngine.UI.Text>(name).text; }
 
     public string Screen { get { return Host.Screen(); } }
 

@@ -1,0 +1,81 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 1 and 2: the start, the story line and the tutorials, as a new player plays them.</summary>
+public class StartAndTutorialTests
+{
+    [Fact]
+    public void Job01_StartLoadsDataAndOpensTheGardenWithTheHud()
+    {
+        using (World world = new World().Start())
+        {
+            Assert.Empty(Host.errors);
+            Assert.Equal("GoldText: \"2K\"", world.Under("GoldText"));
+            Assert.Equal("GemText: \"0\"", world.Under("GemText"));
+            Assert.Equal("LevelText: \"0\"", world.Under("LevelText"));
+            Assert.DoesNotContain("[opening]", world.Screen);
+            Assert.Equal(2000, (double)world.File("PData")["Gold"]);
+            Assert.Empty(world.File("SpotData")["list"]);
+            Assert.NotNull(world.File("MissionData")["list"]);
+            Assert.Equal(new[] { "daily_merge_20", "daily_cat_5", "daily_ads_3", "ach_merge_100", "ach_merge_1000", "ach_cat_10", "ach_cat_20", "ach_ads_20" },
+                world.Data<MissionDataList>(DataKey.MISSION_DATA).list.Select(m => m.missionID));
+        }
+    }
+
+    [Fact]
+    public void Job02_StoryLineThenTutorialsOneToFour()
+    {
+        using (World world = new World().Start())
+        {
+            Assert.Equal("StoryLine1Text: \"Grandma left you her garden by the lake.\"", world.Under("StoryLine1Text"));
+            world.Tap("StoryLine1Next");
+            world.Tap("StoryLine1Next");
+            world.Tap("StoryLine1Close");
+            Assert.True(world.Shows("BuyEggHand1"));
+            world.Tap("QuickBuyButton");
+            world.Tap("QuickBuyButton");
+            Assert.Equal("1 egg", world.Cat("Spot2"));
+            Assert.Equal("GoldText: \"2K\"", world.Under("GoldText"));
+            world.Tap("Spot1/Cat");
+            world.Tap("Spot2/Cat");
+            world.Drag("Spot1/Cat", "Spot2");
+            world.Wait(1.5f);
+            world.Tap("FusionClose");
+            world.Tap("RewardClose");
+            Assert.True(world.Shows("FishingHand"));
+            world.Drag("Spot2/Cat", "FishingSpot1");
+            Assert.True(world.Shows("WaitFishHand"));
+            world.Wait(5);
+            Assert.True(world.Shows("CollectGoldHand"));
+            world.Tap("FishingSpot1/Basket");
+            Assert.False(world.Shows("CollectGoldHand"));
+            Assert.Equal(1, (int)world.File("prefs")["Tutorial_2"]);
+        }
+        // Tutorial 3: a first level 6 cat opens the booster shop with hands until a booster is bought.
+        using (World world = new World().PastTutorials().Pref("HighestLevelCat", 5).Cats(3, 5, 4, 5).Saved("PData", "{\"level\":1}").Start())
+        {
+            world.Drag("Spot3/Cat", "Spot4");
+            world.Wait(1.5f);
+            Assert.True(world.Shows("GoToShopHand"));
+            world.Tap("FusionClose");
+            world.Tap("RewardClose");
+            world.Tap("ShopButton");
+            Assert.True(world.Shows("ShopHand1"));
+            Assert.Contains("ShopClose: (button, disabled)", world.Screen);
+            world.Tap("OtherButton");
+            Assert.True(world.Shows("ShopHand2"));
+            world.Tap("BoosterItem#2/BuyButton");
+            Assert.True(world.Shows("ShopHand3"));
+            Assert.False(world.Shows("HomeButton"));
+            world.Tap("ShopClose");
+            Assert.True(world.Shows("HomeButton"));
+
+            // Tutorial 4: story line 2 on the first slide to the room.
+            world.Tap("HomeButton");
+            Assert.Equal("StoryLine2Text: \"Welcome to the house.\"", world.Under("StoryLine2Text"));
+            Assert.Equal(1, (int)world.File("prefs")["Tutorial_4"]);
+        }
+    }
+}
