@@ -19,15 +19,11 @@ namespace UnityEngine
         [NonSerialized] private string state;
         [NonSerialized] private float stateTime = -1;
 
-        public string currentState { get { return state; } }
-
         public void CrossFade(string stateName, float transitionDuration, int layer = -1, float normalizedTime = 0)
         {
             state = stateName;
             stateTime = -1;
         }
-
-        public void Play(string stateName) { CrossFade(stateName, 0); }
 
         private void Update()
         {

@@ -13,9 +13,7 @@ namespace UnityEngine
         public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
     }
 
@@ -36,8 +34,6 @@ namespace UnityEngine
                     Host.Send(this, value ? "OnEnable" : "OnDisable");
             }
         }
-
-        public bool isActiveAndEnabled { get { return m_Enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -51,11 +47,7 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName); }
 
-        public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
-
         public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction

@@ -25,8 +25,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
 
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-
         public void RemoveAllListeners() { listeners.Clear(); }
 
         /// <summary>What the editor's inspector wires: a call on a scene or prefab object.</summary>

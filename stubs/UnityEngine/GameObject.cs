@@ -13,8 +13,6 @@ namespace UnityEngine
         [NonSerialized] internal bool kept;
         [NonSerialized] private Transform m_Transform;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -60,11 +58,6 @@ namespace UnityEngine
         {
             foreach (Component c in components) if (c is T t) return t;
             return default(T);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return components.FirstOrDefault(type.IsInstanceOfType);
         }
 
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }

@@ -25,8 +25,6 @@ namespace UnityEngine
 
         public override string ToString() { return name; }
 
-        public static Object Instantiate(Object original) { return Host.Clone(original, null); }
-
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             return Host.Clone(original, position);

@@ -36,12 +36,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out v) && (v is long || v is int) ? System.Convert.ToInt32(v) : defaultValue;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && (v is double || v is float) ? System.Convert.ToSingle(v) : defaultValue;
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             object v;
@@ -49,9 +43,7 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
         public static void DeleteAll()
         {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [SerializeField] private Vector3 m_LocalPosition;
         [SerializeField] private Vector3 m_LocalScale = Vector3.one;
@@ -24,13 +24,10 @@ namespace UnityEngine
 
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
         public Vector3 eulerAngles { get { return m_LocalEulerAngles; } set { m_LocalEulerAngles = value; } }
-        public Quaternion rotation { get { return Quaternion.identity; } set { } }
 
         public Transform parent { get { return m_Parent; } set { SetParent(value); } }
 
         public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
-
-        public int childCount { get { return children.Count; } }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -67,9 +64,6 @@ namespace UnityEngine
 
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
-        public Transform Find(string n) { return children.Find(c => c.name == n); }
-
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
 
     public class RectTransform : Transform
