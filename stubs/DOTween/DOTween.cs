@@ -1,86 +1,166 @@
-// Stand-in for DOTween (DG.Tweening): the DOTween entry point, the transform shortcuts the game
-// calls (DOMove, DOMoveX, DOScale, DOKill) and the chained settings (SetLoops, OnComplete).
-// The engine host drives every tween by calling DOTween.ManualUpdate once per frame.
+// Stand-in for DOTween (DG.Tweening): the tweens the game builds (DOMove, DOMoveX and DOScale on a
+// Transform, Sequence with Append and Join), SetLoops, OnComplete and DOKill. Every tween moves
+// linearly in the frame loop: the engine host calls DOTween.ManualUpdate once a frame.
 using System;
 using System.Collections.Generic;
-using System.Runtime.ExceptionServices;
+using System.Linq;
 using UnityEngine;
 
 namespace DG.Tweening
 {
+    public delegate void TweenCallback();
+
+    /// <summary>Easing curves; FusionPopup only holds one, the tweens here are linear.</summary>
+    public enum Ease { Linear, OutBack }
+
+    public abstract class Tween
+    {
+        internal int loops = 1;
+        internal TweenCallback onComplete;
+        internal bool killed;
+        internal float elapsed;
+
+        /// <summary>One loop's length.</summary>
+        internal abstract float Duration { get; }
+
+        internal abstract bool TargetGone { get; }
+
+        /// <summary>Shows the tween at time t of its play; true once it has ended.</summary>
+        internal abstract bool Goto(float t);
+    }
+
+    /// <summary>Moves one Vector3 of a transform from where it is when the tween starts.</summary>
+    public sealed class Tweener : Tween
+    {
+        internal readonly Transform target;
+        readonly Func<Transform, Vector3> get;
+        readonly Action<Transform, Vector3> set;
+        readonly Vector3 end;
+        readonly float duration;
+        Vector3 start;
+        bool started;
+
+        internal Tweener(Transform target, Func<Transform, Vector3> get, Action<Transform, Vector3> set, Vector3 end, float duration)
+        {
+            this.target = target;
+            this.get = get;
+            this.set = set;
+            this.end = end;
+            this.duration = duration;
+        }
+
+        internal override float Duration { get { return duration; } }
+
+        internal override bool TargetGone { get { return target == null; } }
+
+        internal override bool Goto(float t)
+        {
+            if (!started)
+            {
+                started = true;
+                start = get(target);
+            }
+            bool ended = loops >= 0 && t >= duration * loops;
+            set(target, Vector3.Lerp(start, end, ended || duration <= 0 ? 1 : t % duration / duration));
+            return ended;
+        }
+    }
+
+    /// <summary>Steps played one after another: Append starts a step, Join adds to the last one.</summary>
+    public sealed class Sequence : Tween
+    {
+        readonly List<List<Tween>> steps = new List<List<Tween>>();
+
+        public Sequence Append(Tween t)
+        {
+            DOTween.running.Remove(t);
+            steps.Add(new List<Tween> { t });
+            return this;
+        }
+
+        public Sequence Join(Tween t)
+        {
+            DOTween.running.Remove(t);
+            steps[steps.Count - 1].Add(t);
+            return this;
+        }
+
+        static float Length(List<Tween> step) { return step.Max(t => t.Duration); }
+
+        internal override float Duration { get { return steps.Sum(Length); } }
+
+        internal override bool TargetGone { get { return steps.Any(step => step.Any(t => !t.killed && t.TargetGone)); } }
+
+        internal override bool Goto(float t)
+        {
+            float stepStart = 0;
+            foreach (List<Tween> step in steps)
+            {
+                if (t < stepStart) return false;
+                foreach (Tween tween in step)
+                    if (!tween.killed && tween.Goto(t - stepStart))
+                    {
+                        tween.killed = true;
+                        if (tween.onComplete != null) tween.onComplete();
+                    }
+                stepStart += Length(step);
+            }
+            return t >= stepStart;
+        }
+    }
+
     public static class DOTween
     {
-        // Playing top-level tweens, in creation order. Tweens inside a sequence are not here.
-        static readonly List<Tween> active = new List<Tween>();
+        internal static readonly List<Tween> running = new List<Tween>();
 
         internal static T Add<T>(T t) where T : Tween
         {
-            active.Add(t);
+            running.Add(t);
             return t;
         }
 
-        internal static void Forget(Tween t) => active.Remove(t);
+        public static Sequence Sequence() { return Add(new Sequence()); }
 
-        public static Sequence Sequence() => Add(new Sequence());
-
-        /// <summary>
-        /// Advances every playing tween by <paramref name="deltaTime"/>, in creation order. Tweens
-        /// created during the update (in callbacks) start on the next one. If a callback throws,
-        /// the other tweens still advance and the first exception is rethrown at the end.
-        /// </summary>
         public static void ManualUpdate(float deltaTime, float unscaledDeltaTime)
         {
-            ExceptionDispatchInfo error = null;
-            foreach (var t in active.ToArray())
+            foreach (Tween t in running.ToArray())
             {
-                if (t.killed || t.nested) continue;
-                try
-                {
-                    t.elapsed += deltaTime;
-                    if (t.Goto(t.elapsed))
-                    {
-                        t.killed = true;
-                        t.onComplete?.Invoke();
-                    }
-                }
-                catch (Exception e)
+                if (t.killed) continue;
+                if (t.TargetGone)
                 {
                     t.killed = true;
-                    if (error == null) error = ExceptionDispatchInfo.Capture(e);
+                    continue;
                 }
+                t.elapsed += deltaTime;
+                if (t.Goto(t.elapsed)) End(t);
             }
-            Sweep();
-            error?.Throw();
+            running.RemoveAll(t => t.killed);
         }
 
-        /// <summary>Kills every playing tween (completing it first if asked); returns how many.</summary>
-        public static int KillAll(bool complete = false)
+        public static int KillAll(bool complete = false) { return Kill(running.ToArray(), complete); }
+
+        internal static int Kill(IEnumerable<Tween> tweens, bool complete)
         {
             int count = 0;
-            foreach (var t in active.ToArray())
+            foreach (Tween t in tweens.Where(t => !t.killed).ToArray())
             {
-                if (t.killed || t.nested) continue;
                 count++;
-                t.Kill(complete);
+                if (complete && !t.TargetGone)
+                {
+                    t.Goto(t.Duration * Math.Max(t.loops, 1));
+                    End(t);
+                }
+                t.killed = true;
             }
-            Sweep();
+            running.RemoveAll(t => t.killed);
             return count;
         }
 
-        internal static int Kill(Transform target, bool complete)
+        static void End(Tween t)
         {
-            int count = 0;
-            foreach (var t in active.ToArray())
-            {
-                if (t.killed || t.nested || !ReferenceEquals(t.Target, target)) continue;
-                count++;
-                t.Kill(complete);
-            }
-            Sweep();
-            return count;
+            t.killed = true;
+            if (t.onComplete != null) t.onComplete();
         }
-
-        static void Sweep() => active.RemoveAll(t => t.killed || t.nested);
     }
 
     public static class ShortcutExtensions
@@ -92,9 +172,8 @@ namespace DG.Tweening
 
         public static Tweener DOMoveX(this Transform target, float endValue, float duration)
         {
-            return DOTween.Add(new Tweener(target, t => t.position,
-                (t, v) => { Vector3 p = t.position; p.x = v.x; t.position = p; },
-                new Vector3(endValue, 0f, 0f), duration));
+            return DOTween.Add(new Tweener(target, t => t.position, (t, v) => t.position = new Vector3(v.x, t.position.y, t.position.z),
+                new Vector3(endValue, 0, 0), duration));
         }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
@@ -102,26 +181,22 @@ namespace DG.Tweening
             return DOTween.Add(new Tweener(target, t => t.localScale, (t, v) => t.localScale = v, endValue, duration));
         }
 
-        /// <summary>
-        /// Kills the playing tweens that target this transform (not those inside a sequence).
-        /// With <paramref name="complete"/>, each first jumps to its end values and calls OnComplete.
-        /// </summary>
+        /// <summary>Kills the tweens on this transform; complete first puts them at their end and calls OnComplete.</summary>
         public static int DOKill(this Transform target, bool complete = false)
         {
-            return DOTween.Kill(target, complete);
+            return DOTween.Kill(DOTween.running.OfType<Tweener>().Where(t => ReferenceEquals(t.target, target)), complete);
         }
     }
 
     public static class TweenSettingsExtensions
     {
-        /// <summary>Plays the tween <paramref name="loops"/> times (-1 = forever), each time from the start value.</summary>
+        /// <summary>Plays the tween that many times (-1: forever), each time from its start value.</summary>
         public static T SetLoops<T>(this T t, int loops) where T : Tween
         {
-            t.loops = loops < 0 ? -1 : loops;
+            t.loops = loops;
             return t;
         }
 
-        /// <summary>Sets the callback called once the tween has ended (replacing any earlier one).</summary>
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
         {
             t.onComplete = action;
