@@ -29,10 +29,12 @@ namespace UnityEngine
             Attach(m_Transform);
         }
 
-        void Attach(Component c)
+        /// <summary>Puts a component on this object without its life cycle (AddComponent and Instantiate start that).</summary>
+        internal Component Attach(Component c)
         {
             c.m_GameObject = this;
             components.Add(c);
+            return c;
         }
 
         public Transform transform { get { return m_Transform; } }
@@ -98,12 +100,6 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type);
             Attach(c);
             Host.Added(c);
-            return c;
-        }
-
-        internal Component AddCopy(Component c)
-        {
-            Attach(c);
             return c;
         }
 

@@ -489,7 +489,7 @@ namespace UnityEngine
             map[source] = go;
             map[source.transform] = go.transform;
             foreach (Component c in source.components)
-                if (!(c is Transform)) map[c] = go.AddCopy((Component)Activator.CreateInstance(c.GetType()));
+                if (!(c is Transform)) map[c] = go.Attach((Component)Activator.CreateInstance(c.GetType()));
             if (parent != null) go.transform.LinkParent(parent.transform);
             foreach (Transform child in source.transform.children) CopyTree(child.gameObject, go, map);
             return go;

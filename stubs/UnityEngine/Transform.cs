@@ -35,9 +35,7 @@ namespace UnityEngine
         {
             bool was = gameObject.activeInHierarchy;
             Vector3 world = position;
-            if (m_Parent != null) m_Parent.children.Remove(this);
-            m_Parent = p;
-            if (p != null) p.children.Add(this);
+            LinkParent(p);
             if (worldPositionStays) position = world;
             Host.ActivityChanged(gameObject, was);
         }
