@@ -89,20 +89,6 @@ public static class Scenes
         GameObject speedBadge = Make("SpeedBadge", ui.topBar, 0, 0, false);
         ui.x2Text = Text(Make("SpeedText", speedBadge), "");
 
-        GameObject gemBar = Make("GemProgress", ui.topPanel.gameObject, 0, 3.8f, true, typeof(RectTransform));
-        GemProgressbar gemProgressbar = gemBar.AddComponent<GemProgressbar>();
-        gemProgressbar.progress = Image(Make("GemBar", gemBar), "gem_bar");
-        gemProgressbar.processBarCustom = gemProgressbar.progress.gameObject.AddComponent<ProcessBarCustom>();
-        gemProgressbar.processBarCustom.bar = gemProgressbar.progress;
-        gemProgressbar.goal = new List<RectTransform>();
-        for (int i = 1; i <= 3; i++)
-        {
-            GameObject goal = Make("GemGoal" + i, gemBar, 0, 0, true, typeof(RectTransform));
-            Image(goal, "gem");
-            Text(Make("GoalLevel", goal), "");
-            gemProgressbar.goal.Add(goal.GetComponent<RectTransform>());
-        }
-
         // ---- popups (filled below) ----
         GameObject popups = Make("Popups");
         GameObject shopPopup = Popup("ShopPopup", popups);
@@ -343,7 +329,7 @@ public static class Scenes
         shopUI.newCatPopup.levelText = Text(Make("NewCatLevel", newCatPopup), "");
         shopUI.newCatPopup.progressRevenue = Image(Make("NewCatRevenue", newCatPopup), "revenue_bar");
         shopUI.newCatPopup.progressSpeed = Image(Make("NewCatSpeed", newCatPopup), "speed_bar");
-        CloseButton("NewCatClose", newCatPopup);
+        CloseButton("NewCatClose", newCatPopup).onClick.AddPersistentListener(() => shopUI.ShopView.SetActive(true));
 
         RewardPopup reward = rewardPopup.AddComponent<RewardPopup>();
         reward.levelText = Text(Make("RewardLevel", rewardPopup), "");
@@ -353,6 +339,19 @@ public static class Scenes
         reward.normalSpotReward = RewardPanel("SpotReward", rewardPopup, "spot");
         reward.fishingSpotReward = RewardPanel("FishingSpotReward", rewardPopup, "fishing_spot");
         CloseButton("RewardClose", rewardPopup);
+        GameObject gemBar = Make("GemProgress", rewardPopup, 0, 3.8f, true, typeof(RectTransform));
+        GemProgressbar gemProgressbar = gemBar.AddComponent<GemProgressbar>();
+        gemProgressbar.progress = Image(Make("GemBar", gemBar), "gem_bar");
+        gemProgressbar.processBarCustom = gemProgressbar.progress.gameObject.AddComponent<ProcessBarCustom>();
+        gemProgressbar.processBarCustom.bar = gemProgressbar.progress;
+        gemProgressbar.goal = new List<RectTransform>();
+        for (int i = 1; i <= 3; i++)
+        {
+            GameObject goal = Make("GemGoal" + i, gemBar, 0, 0, true, typeof(RectTransform));
+            Image(goal, "gem");
+            Text(Make("GoalLevel", goal), "");
+            gemProgressbar.goal.Add(goal.GetComponent<RectTransform>());
+        }
         rewardSystem.rewardPopup = reward;
 
         SettingPopup setting = settingPopup.AddComponent<SettingPopup>();

@@ -151,7 +151,7 @@ public class DataProviderService : DataService
         string path = mapping.storedPath.GetPath();
 
         List<T> result = new List<T>();
-        if (!File.Exists(path))
+        if (!Directory.Exists(path))
         {
             // First run copies every TextAsset under defaultPath into the folder as <asset
             // name>.json.

@@ -22,6 +22,7 @@ public class GoldOfflinePopup : MonoBehaviour
     public void Setup(double _value)
     {
         currentValue = _value;
+        valueText.text = gameObject.GetService<DataService>().GetSingleData<TemplateList>("TEMPLATE").ParseToString(_value);
         if(playerData == null)
         {
             playerData = gameObject.GetService<DataService>().GetSingleData<PlayerData>("PLAYER_DATA");
@@ -65,7 +66,8 @@ public class GoldOfflinePopup : MonoBehaviour
     }
 
     private void SpendDiamondToX3() {
-        
+        playerData.Gem -= 3;
+        MMEventManager.TriggerEvent(new MMGemChangeEvent(playerData.Gem));
         Singleton<GoldController>.Instance.AddGold(currentValue*3);
         gameObject.SetActive(false);
     }

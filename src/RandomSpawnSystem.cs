@@ -23,6 +23,7 @@ public class RandomSpawnSystem : MonoBehaviour, MMEventListener<MMMoveCatEvent>,
     public void StartSpawn() {
         Debug.Log("spawn");
         spawn = IESpawn();
+        StopCoroutine(IEspawnString);
         StartCoroutine(IEspawnString);
     }
 

@@ -152,6 +152,7 @@ public class ShopItem : MonoBehaviour
                 if (levelCat == 1)
                 {
                     buyButton.gameObject.SetActive(true);
+                    gemButton.gameObject.SetActive(false);
                 }
                 else
                 {

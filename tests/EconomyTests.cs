@@ -54,6 +54,13 @@ public class EconomyTests
             Assert.True(world.Shows("X5SuccessText"));
             Assert.Equal("SpeedText: \"SPEED X5\"", world.Under("SpeedText"));
             Assert.Equal(world.Find("CharacterStart").transform.position, world.Find("Character").transform.position);
+            // The second ad of the session comes from the other network.
+            world.Tap("X5SuccessClose");
+            double boost = world.Data<GoldX5Data>(DataKey.X5DATA).currentCoolDown;
+            world.Tap("Character");
+            world.Tap("X5AdButton");
+            Assert.True(world.Shows("X5SuccessText"));
+            Assert.True(world.Data<GoldX5Data>(DataKey.X5DATA).currentCoolDown > boost);
         }
     }
 
@@ -64,18 +71,23 @@ public class EconomyTests
         using (World world = new World().PastTutorials().Cats(101, 1).Saved("PData", "{\"Gold\":0,\"Gem\":3}").Start())
         {
             world.Away(100);
+            Assert.Equal("OfflineValue: \"200\"", world.Under("OfflineValue"));
             world.Tap("OfflineClaim");
             world.Wait(1);
             Assert.Equal("GoldText: \"200\"", world.Under("GoldText"));
+            // Doubled by an ad twice in a session: the second ad comes from the other network.
+            world.Away(100);
+            world.Tap("OfflineX2");
             world.Away(100);
             world.Tap("OfflineX2");
             world.Wait(1);
-            Assert.Equal("GoldText: \"600\"", world.Under("GoldText"));
+            Assert.Equal("GoldText: \"1K\"", world.Under("GoldText"));
             Assert.False(world.Shows("NoVideoText"));
             world.Away(100);
             world.Tap("OfflineX3");
             world.Wait(1);
-            Assert.Equal("GoldText: \"1.2K\"", world.Under("GoldText"));
+            Assert.Equal("GoldText: \"1.6K\"", world.Under("GoldText"));
+            Assert.Equal("GemText: \"0\"", world.Under("GemText"));
         }
     }
 
@@ -135,6 +147,13 @@ public class EconomyTests
             world.Tap("X2AdButton");
             Assert.Equal("X2Time: \"02:29\"", world.Under("X2Time"));
             Assert.Equal(1, world.Data<MissionDataList>(DataKey.MISSION_DATA).list[2].process);
+            // The second ad of the session comes from the other network.
+            world.Tap("X2Close");
+            world.Tap("X2SuccessClose");
+            world.Tap("X2Button");
+            world.Tap("X2AdButton");
+            Assert.Equal("X2Time: \"04:57\"", world.Under("X2Time"));
+            Assert.Equal(2, world.Data<MissionDataList>(DataKey.MISSION_DATA).list[2].process);
             int closed = 0;
             GoogleMobileAdsBehaviour ads = Singleton<GoogleMobileAdsBehaviour>.Instance;
             ads.ShowInterstitial((s, e) => closed++);

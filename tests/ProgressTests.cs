@@ -10,7 +10,6 @@ public class ProgressTests
     {
         using (World world = new World().PastTutorials().Pref("HighestLevelCat", 3).Cats(1, 2, 2, 2).Saved("PData", "{\"level\":1,\"currentExp\":5}").Start())
         {
-            Assert.Equal("GemBar: [gem_bar 14%]", world.Under("GemBar"));
             Assert.False(world.Shows("ShopButton"));
             world.Drag("Spot1/Cat", "Spot2");
             world.Wait(1);
@@ -20,6 +19,7 @@ public class ProgressTests
             Assert.Equal("SpotRewardValue: \"+ 1\"", world.Under("SpotRewardValue"));
             Assert.False(world.Shows("GemRewardValue"));
             Assert.True(world.Shows("Spot7"));
+            Assert.Equal("GemBar: [gem_bar 29%]", world.Under("GemBar"));
             world.Tap("RewardClose");
             Assert.True(world.Shows("ShopButton"));
             Assert.Equal(3000, world.Player.Gold);

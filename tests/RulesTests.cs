@@ -243,19 +243,20 @@ public class RulesTests
     }
 
     [Fact]
-    public void ARewardedAdIsUsedUpThenTheNoVideoPopupShowsAndAnotherLoads()
+    public void WithNeitherAdNetworkReadyTheNoVideoPopupShowsAndAnotherAdLoads()
     {
-        using (World world = new World().PastTutorials().Cats(101, 1).Saved("PData", "{\"level\":3}").Start())
+        using (World world = new World().PastTutorials().Saved("PData", "{\"level\":3}").Start())
         {
-            world.Tap("X2Button");
-            world.Tap("X2AdButton");
-            world.Tap("X2Close");
-            world.Tap("X2Button");
-            Assert.Equal("X2AdButton: (button, disabled)", world.Under("X2AdButton"));
-            world.Tap("X2Close");
-            world.Away(10);
-            world.Tap("OfflineX2");
+            GoogleMobileAdsBehaviour ads = Singleton<GoogleMobileAdsBehaviour>.Instance;
+            int rewarded = 0;
+            // Three ads asked for in one frame: Google's plays, then Unity's, then neither is ready.
+            Assert.True(ads.ShowAdmobReward(x => rewarded += x ? 1 : 0));
+            Assert.True(ads.ShowAdmobReward(x => rewarded += x ? 1 : 0));
+            Assert.False(ads.ShowAdmobReward(x => rewarded += x ? 1 : 0));
             Assert.Equal("NoVideoText: \"No video available right now\"", world.Under("NoVideoText"));
+            Assert.True(GoogleMobileAds.Api.RewardBasedVideoAd.Instance.IsLoaded());
+            world.Wait(0.5f);
+            Assert.Equal(2, rewarded);
             world.Tap("NoVideoClose");
             world.Tap("X2Button");
             Assert.Equal("X2AdButton: (button)", world.Under("X2AdButton"));
@@ -312,6 +313,14 @@ public class RulesTests
             second.LoadSingleData<PlayerData>(new DataMapping(DataKey.PLAYER_DATA, "-", "PData"));
             Assert.Equal(1234, second.GetSingleData<PlayerData>(DataKey.PLAYER_DATA).Gold);
             Assert.Equal(7, second.GetSingleData<PlayerData>(DataKey.PLAYER_DATA).level);
+
+            // A folder of files: the first run copies each default in, later runs read the folder.
+            DataMapping languages = new DataMapping("LANGUAGES", "LanguageData", "Languages");
+            first.LoadMultipleData<Languages>(languages);
+            Assert.NotEmpty(first.GetDataArray<Languages>("LANGUAGES")[0].Language);
+            File.WriteAllText(Path.Combine(world.data, "DataGame", "Languages", "Languages.json"), "{\"Language\":[]}");
+            second.LoadMultipleData<Languages>(languages);
+            Assert.Empty(second.GetDataArray<Languages>("LANGUAGES")[0].Language);
         }
     }
 }

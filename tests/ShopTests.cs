@@ -12,6 +12,7 @@ public class ShopTests
         {
             world.Tap("ShopButton");
             Assert.Equal("100", world.Text("ShopItem#1/BuyButton/Price"));
+            Assert.False(world.Shows("ShopItem#1/GemButton"));
             world.Tap("ShopItem#1/BuyButton");
             Assert.Equal("1 egg", world.Cat("Spot1"));
             Assert.Equal("108", world.Text("ShopItem#1/BuyButton/Price"));
@@ -34,6 +35,8 @@ public class ShopTests
             Assert.Equal("NewCatName: \"Whiskers\"", world.Under("NewCatName"));
             Assert.Equal("NewCatLevel: \"Lv.2\"", world.Under("NewCatLevel"));
             Assert.Equal("2 egg", world.Cat("Spot1"));
+            world.Tap("NewCatClose");
+            Assert.True(world.Shows("ShopItem#1/BuyButton"));
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -47,11 +48,14 @@ public class StartAndTutorialTests
             Assert.True(world.Shows("FishingHand"));
             world.Drag("Spot2/Cat", "FishingSpot1");
             Assert.True(world.Shows("WaitFishHand"));
-            world.Wait(5);
+            // Three catches before the basket is tapped: still one random egg a minute after.
+            world.Wait(15);
             Assert.True(world.Shows("CollectGoldHand"));
             world.Tap("FishingSpot1/Basket");
             Assert.False(world.Shows("CollectGoldHand"));
             Assert.Equal(1, (int)world.File("prefs")["Tutorial_2"]);
+            world.Wait(61);
+            Assert.Single(Regex.Matches(world.Screen, @"Cat\(Clone\): \[egg\]"));
         }
         // Tutorial 3: a first level 6 cat opens the booster shop with hands until a booster is bought.
         using (World world = new World().PastTutorials().Pref("HighestLevelCat", 5).Cats(3, 5, 4, 5).Saved("PData", "{\"level\":1}").Start())

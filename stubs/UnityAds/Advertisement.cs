@@ -1,5 +1,6 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements). Unity Ads is not supported on this
-// platform: nothing initializes, no placement is ever ready, and a Show reports Failed.
+// Stand-in for Unity Ads (UnityEngine.Advertisements). No network: Initialize makes it initialized,
+// a placement is ready once initialized and while no ad is showing, and Show plays the ad: it is
+// showing until the next frame, then the result callback reports Finished.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -13,24 +14,32 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static bool isSupported => false;
+        public static bool isSupported => true;
 
-        public static bool isInitialized => false;
+        public static bool isInitialized { get; private set; }
 
-        public static bool isShowing => false;
+        public static bool isShowing { get; private set; }
 
         public static void Initialize(string gameId, bool testMode)
         {
-            Debug.Log("Unity Ads is not supported here; Initialize(" + gameId + ") ignored");
+            isInitialized = true;
         }
 
-        public static bool IsReady() => false;
+        public static bool IsReady() => isInitialized && !isShowing;
 
-        public static bool IsReady(string placementId) => false;
+        public static bool IsReady(string placementId) => IsReady();
 
         public static void Show(string placementId, ShowOptions options)
         {
-            options?.resultCallback?.Invoke(ShowResult.Failed);
+            isShowing = true;
+            Host.Later(() =>
+            {
+                isShowing = false;
+                options.resultCallback(ShowResult.Finished);
+            });
         }
+
+        /// <summary>Forgets the state (the host calls it between worlds).</summary>
+        internal static void Reset() => isInitialized = isShowing = false;
     }
 }

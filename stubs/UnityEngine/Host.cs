@@ -216,6 +216,7 @@ namespace UnityEngine
             DG.Tweening.DOTween.KillAll();
             MMEventManager.Clear();
             GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
+            Advertisements.Advertisement.Reset();
             SoundManager.Reset();
         }
 
