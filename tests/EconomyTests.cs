@@ -124,6 +124,7 @@ public class EconomyTests
             world.Tap("DiamondTab");
             Assert.True(world.Shows("DiamondPacks"));
             world.Get<IAPSupport>("DiamondView").BuyPackage("diamond.30");
+            world.Get<IAPSupport>("DiamondView").BuyPackage("diamond.5000");
             Assert.Equal("GemText: \"30\"", world.Under("GemText"));
         }
     }

@@ -90,6 +90,15 @@ public class RulesTests
             Assert.Equal(2000 - 162, world.Player.Gold, 2);
             Assert.Equal("167", world.Text("QuickBuyPrice"));
         }
+        // Every lower level bought 400 times: quick buy takes level 30, and its purchase is counted.
+        World top = new World().PastTutorials().Saved("PData", "{\"Gold\":2e9,\"level\":2}");
+        foreach (CatData cat in Resources.Load<CatDataCollection>("Cat Data Collection").list.Skip(1).Take(29)) top.Pref("Shopping_" + cat.catName, 400);
+        using (top.Start())
+        {
+            top.Tap("QuickBuyButton");
+            Assert.Equal("30 egg", top.Cat("Spot1"));
+            Assert.Equal(1, top.Player.catShoppingTimes[30]);
+        }
     }
 
     [Fact]
@@ -260,21 +269,6 @@ public class RulesTests
             world.Tap("NoVideoClose");
             world.Tap("X2Button");
             Assert.Equal("X2AdButton: (button)", world.Under("X2AdButton"));
-        }
-    }
-
-    [Fact]
-    public void DiamondPacksCreditTheirGemsAndAnUnknownPackNothing()
-    {
-        using (World world = new World().PastTutorials().Saved("PData", "{\"level\":2}").Start())
-        {
-            world.Tap("ShopButton");
-            world.Tap("DiamondTab");
-            IAPSupport store = world.Get<IAPSupport>("DiamondView");
-            foreach (string pack in new[] { "diamond.180", "diamond.420", "diamond.960", "diamond.5000" }) store.BuyPackage(pack);
-            Assert.Equal("GemText: \"1560\"", world.Under("GemText"));
-            world.Away(1);
-            Assert.Equal(1560, (int)world.File("PData")["Gem"]);
         }
     }
 

@@ -80,6 +80,9 @@ public class StartAndTutorialTests
             world.Tap("HomeButton");
             Assert.Equal("StoryLine2Text: \"Welcome to the house.\"", world.Under("StoryLine2Text"));
             Assert.Equal(1, (int)world.File("prefs")["Tutorial_4"]);
+            // The TutorialManager is gone now; quitting still saves the level the merge reached.
+            Host.Quit();
+            Assert.Equal(2, (int)world.File("PData")["level"]);
         }
     }
 }

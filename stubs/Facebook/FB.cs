@@ -1,8 +1,6 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity): link sharing and app events. There is
 // no network here: both calls only write to the log.
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -19,18 +17,12 @@ namespace Facebook.Unity
         public static void ShareLink(Uri contentURL, string contentTitle = "", string contentDescription = "",
             Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
         {
-            Debug.Log("FB.ShareLink " + contentURL + " \"" + contentTitle + "\" \"" + contentDescription + "\""
-                + (photoURL != null ? " photo " + photoURL : ""));
+            Debug.Log("FB.ShareLink " + contentURL + " \"" + contentTitle + "\" \"" + contentDescription + "\"");
         }
 
-        public static void LogAppEvent(string logEvent, float? valueToSum = null,
-            Dictionary<string, object> parameters = null)
+        public static void LogAppEvent(string logEvent)
         {
-            string text = "FB.LogAppEvent " + logEvent;
-            if (valueToSum.HasValue) text += " value " + valueToSum.Value;
-            if (parameters != null && parameters.Count > 0)
-                text += " {" + string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value)) + "}";
-            Debug.Log(text);
+            Debug.Log("FB.LogAppEvent " + logEvent);
         }
     }
 }

@@ -35,8 +35,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type { get; set; }
-        public double Amount { get; set; }
     }
 
     public class AdFailedToLoadEventArgs : EventArgs
@@ -80,7 +78,7 @@ namespace GoogleMobileAds.Api
             loaded = false;
             UnityEngine.Host.Later(() =>
             {
-                OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+                OnAdRewarded?.Invoke(this, new Reward());
                 OnAdClosed?.Invoke(this, EventArgs.Empty);
             });
         }

@@ -11,8 +11,6 @@ namespace Spine.Unity
 
     public class SkeletonAnimation : MonoBehaviour
     {
-        public SkeletonDataAsset skeletonDataAsset;
-
         public AnimationState AnimationState { get; } = new AnimationState();
 
         private void Update()

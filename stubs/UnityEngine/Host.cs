@@ -58,7 +58,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             time += Time.deltaTime;
             Time.time = (float)time;

@@ -17,9 +17,6 @@ namespace UnityEngine
             return (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
         }
 
-        public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-        public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-        public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
@@ -35,8 +32,6 @@ namespace UnityEngine
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-
-        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
@@ -86,7 +81,6 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        public int value;
     }
 
     public static class Mathf
