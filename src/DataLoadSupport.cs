@@ -38,6 +38,7 @@ public class DataLoadSupport : MonoBehaviour
         if (missionData.list == null || missionData.list.Count == 0)
         {
             Debug.Log("Assign data");
+            missionData.list = new List<MissionData>();
             List<Mission> missions = dataService.GetSingleData<MissionCollection>(DataKey.MiSSION_COLLECTION).list;
             missions.ForEach(mission =>
             {

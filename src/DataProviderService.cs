@@ -55,7 +55,7 @@ public class DataProviderService : DataService
         }
         if (temporaryData.ContainsKey(key))
         {
-            persistenceData[key] = value;
+            temporaryData[key] = value;
         }
     }
 

@@ -29,7 +29,7 @@ public class GetComponents : MonoBehaviour
 					MethodInfo method = typeof(GameObject).GetMethod(GETCOMPONENT, BindingFlags.Instance | BindingFlags.Public, null, System.Type.EmptyTypes, null);
 					MethodInfo methodInfo = method.MakeGenericMethod(fieldType);
 					object value = methodInfo.Invoke(monoBehaviour.gameObject, null);
-					object obj = System.Convert.ChangeType(value, fieldType);
+					object obj = value;
 					fields[j].SetValue(monoBehaviour, obj);
 				}
 			}
@@ -53,7 +53,7 @@ public class GetComponents : MonoBehaviour
 					MethodInfo method = typeof(GameObject).GetMethod(GETCOMPONENT, BindingFlags.Instance | BindingFlags.Public, null, System.Type.EmptyTypes, null);
 					MethodInfo methodInfo = method.MakeGenericMethod(fieldType);
 					object value = methodInfo.Invoke(monoBehaviour.gameObject, null);
-					object obj = System.Convert.ChangeType(value, fieldType);
+					object obj = value;
 					fields[j].SetValue(monoBehaviour, obj);
 				}
 			}

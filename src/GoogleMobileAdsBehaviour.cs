@@ -22,8 +22,8 @@ public class GoogleMobileAdsBehaviour : Singleton<GoogleMobileAdsBehaviour> {
     Action<bool> unityCallback;
 
     public void OnEnable() {
-        string appid = android_app_id;
-        gameId = "YOUR_UNITY_ANDROID_GAME_ID";
+        string appid = Application.platform == RuntimePlatform.IPhonePlayer ? ios_app_id : android_app_id;
+        gameId = Application.platform == RuntimePlatform.IPhonePlayer ? "YOUR_UNITY_IOS_GAME_ID" : "YOUR_UNITY_ANDROID_GAME_ID";
         MobileAds.Initialize(appid);
         admobVideo = RewardBasedVideoAd.Instance;
         admobVideo.OnAdRewarded += AdmobRewardHandle;
@@ -31,13 +31,18 @@ public class GoogleMobileAdsBehaviour : Singleton<GoogleMobileAdsBehaviour> {
         if (Advertisement.isSupported && !Advertisement.isInitialized) {
             Advertisement.Initialize(gameId, false);
         }
-        admobVideo.LoadAd(new AdRequest.Builder().Build(), android_reward_id);
+        admobVideo.LoadAd(new AdRequest.Builder().Build(), Application.platform == RuntimePlatform.IPhonePlayer ? ios_reward_id : android_reward_id);
         RequestInterstitial();
         RequestAdmobVideo();
     }
 
+    public void OnDisable() {
+        admobVideo.OnAdRewarded -= AdmobRewardHandle;
+        admobVideo.OnAdClosed -= AdmobFailedHandle;
+    }
+
     public void RequestBanner() {
-        string id = android_banner_id;
+        string id = Application.platform == RuntimePlatform.IPhonePlayer ? ios_banner_id : android_banner_id;
         HideBanner();
         bannerView = new BannerView(id, AdSize.SmartBanner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build();
@@ -46,11 +51,11 @@ public class GoogleMobileAdsBehaviour : Singleton<GoogleMobileAdsBehaviour> {
     }
 
     public void RequestInterstitial() {
-        string id = android_interstitial_id;
+        string id = Application.platform == RuntimePlatform.IPhonePlayer ? ios_interstitial_id : android_interstitial_id;
         if (interstitial != null) {
             interstitial.Destroy();
         }
-        MobileAds.Initialize("ca-app-pub-XXXXXXXXXXXXXXXX~XXXXXXXXXX");
+        MobileAds.Initialize(Application.platform == RuntimePlatform.IPhonePlayer ? ios_app_id : android_app_id);
         interstitial = new InterstitialAd(id);
 
         interstitial.OnAdLoaded += HandleOnAdLoaded;
@@ -123,13 +128,14 @@ public class GoogleMobileAdsBehaviour : Singleton<GoogleMobileAdsBehaviour> {
 
     void RequestAdmobVideo() {
         admobVideo = RewardBasedVideoAd.Instance;
-        admobVideo.LoadAd(new AdRequest.Builder().Build(), android_reward_id);
+        admobVideo.LoadAd(new AdRequest.Builder().Build(), Application.platform == RuntimePlatform.IPhonePlayer ? ios_reward_id : android_reward_id);
     }
     //    Handle
     private void AdmobRewardHandle(object sender, Reward args) {
         Debug.Log("Admob reward call back: " + args.ToString() + " - " + sender.ToString());
         if (rewardAdmobCallback != null) {
             rewardAdmobCallback(true);
+            rewardAdmobCallback = null;
         }
     }
 
@@ -137,7 +143,9 @@ public class GoogleMobileAdsBehaviour : Singleton<GoogleMobileAdsBehaviour> {
         Debug.Log("Admob reward call back failed ");
         if (rewardAdmobCallback != null) {
             rewardAdmobCallback(false);
+            rewardAdmobCallback = null;
         }
+        RequestAdmobVideo();
     }
     /*============Ads Callback================ */
     private void HandleOnAdLoaded(object sender, EventArgs args) {

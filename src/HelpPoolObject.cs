@@ -13,24 +13,18 @@ public class HelpPoolObject : MonoBehaviour
     public delegate void OnInActive(GameObject go);
     public event OnInActive InActive;
     private bool _disableMode = false;
-    private float _inActiveTime = 0.1f;
     void Start()
     {
-        StartCoroutine(SetInActiveMode());
+        _disableMode = true;
     }
 
     private void OnDisable()
     {
-        // Reporting starts 0.1 s after Start, so deactivations during pool setup are not reported.
+        // Reporting starts at Start, the object's first activation, so the deactivation during
+        // pool setup, which comes before it, is not reported.
         if (_disableMode)
         {
             InActive.Invoke(gameObject);
         }
-    }
-
-    private IEnumerator SetInActiveMode()
-    {
-        yield return new WaitForSeconds(_inActiveTime);
-        _disableMode = true;
     }
 }

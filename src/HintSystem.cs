@@ -34,8 +34,9 @@ public class HintSystem : MonoBehaviour, MMEventListener<MMAssignCatToSpotEvent>
                 hintObject.SetActive(true);
                 hintObject.transform.position = catTransform.transform.position;
 
-                // SetLoops(-1) repeats forever. SkillHint kills the tween, completing it, before
-                // hiding the object.
+                // SetLoops(-1) repeats forever, so the last hint's tween is killed first. SkillHint
+                // kills the tween, completing it, before hiding the object.
+                hintObject.transform.DOKill();
                 hintObject.transform.DOMove(spotTransform.transform.position, 1f).SetLoops(-1);
             }
         }

@@ -262,16 +262,16 @@ MMEventListener<MMGemChangeEvent>, MMEventListener<MMGoldChangeEvent>, MMEventLi
             storyLine2.SetActive(true);
             PlayerPrefs.SetInt("Tutorial_" + 4, 1);
             Destroy(Singleton<TutorialManager>.Instance);
-            EventRegister.MMEventStopListening<SlideCameraEvent>(this);
         }
         Debug.Log("HighestCatUnlock : " + SaveData.HighestCatUnlock());
         Debug.Log("story 3" + PlayerPrefs.GetInt("Story3"));
         // Story line 3 plays once, on a camera slide after cat 14 is the highest unlocked, tracked
-        // by the "Story3" key.
+        // by the "Story3" key; after it, slides are no longer listened to.
         if(SaveData.HighestCatUnlock() == 14 && PlayerPrefs.GetInt("Story3") == 0)
         {
             storyLine3.SetActive(true);
             PlayerPrefs.SetInt("Story3", 1);
+            EventRegister.MMEventStopListening<SlideCameraEvent>(this);
         }
 
     }

@@ -120,6 +120,7 @@ public class MoveSystem : MonoBehaviour {
         // With no nearest spot, or an inactive one, the pet returns to its own spot.
         if (nearestSpot == null || (nearestSpot != null && !nearestSpot.gameObject.activeSelf)) {
             MMEventManager.TriggerEvent(new MMAssignCatToSpotEvent(movingCat, SpotManager.Instance.FindSpotByCat(movingCat)));
+            MMEventManager.TriggerEvent(new MMFinishMoveCatEvent());
             return;
         }
 
@@ -135,10 +136,10 @@ public class MoveSystem : MonoBehaviour {
             // If either pet is an egg, the dragged pet returns to its own spot.
             if (movingCat.isEgg || OtherCat.isEgg) {
                 MMEventManager.TriggerEvent(new MMAssignCatToSpotEvent(movingCat, SpotManager.Instance.FindSpotByCat(movingCat)));
-            } else if ((OtherCat.GetLevel() != movingCat.GetLevel() && movingCat.GetLevel() > 0) || (OtherCat.GetLevel() == 30 && movingCat.GetLevel() == 30)) {
-                MMEventManager.TriggerEvent(new MMSwapCatEvent(movingCat, OtherCat));
             } else if (movingCat == OtherCat) {
                 MMEventManager.TriggerEvent(new MMAssignCatToSpotEvent(movingCat, SpotManager.Instance.FindSpotByCat(movingCat)));
+            } else if ((OtherCat.GetLevel() != movingCat.GetLevel() && movingCat.GetLevel() > 0) || (OtherCat.GetLevel() == 30 && movingCat.GetLevel() == 30)) {
+                MMEventManager.TriggerEvent(new MMSwapCatEvent(movingCat, OtherCat));
             } else {
                 // Equal-level pets below 30 reach this branch and merge.
                 MMEventManager.TriggerEvent(new MMMergeCatEvent(movingCat, OtherCat));

@@ -24,14 +24,14 @@ public class TemplateList : SerializedScriptableObject
         // Split() breaks on whitespace. If a template has zeroNumber 3, then "1.5" followed by its
         // shortHand gives 1500.
         string[] number = stringNumber.Split();
-        float num = float.Parse(number[0]);
+        double num = double.Parse(number[0], System.Globalization.CultureInfo.InvariantCulture);
         if (number.Length > 1)
         {
             var shortHand = number[1];
             NumberTemplate numberTemplate = templates.Find(x => x.shortHand == shortHand);
             if (!numberTemplate.shortHand.Equals("-"))
             {
-                return Math.Round(num * Mathf.Pow(10, numberTemplate.zeroNumber), 2);
+                return Math.Round(num * Math.Pow(10, numberTemplate.zeroNumber), 2);
             }
             else
             {
@@ -50,7 +50,7 @@ public class TemplateList : SerializedScriptableObject
         int so_du = zeroCount % 3;
         int zeroTemplate = zeroCount - so_du;
         NumberTemplate selectedNumberTemplate = templates.Find(x => x.zeroNumber <= zeroTemplate && x.zeroNumber + 3 > zeroTemplate);
-        double temp = Math.Round(number / Mathf.Pow(10, zeroTemplate), 2);
+        double temp = Math.Round(number / Math.Pow(10, zeroTemplate), 2);
         if (!selectedNumberTemplate.shortHand.Equals("-"))
         {
             return temp + string.Empty + selectedNumberTemplate.shortHand;

@@ -10,7 +10,7 @@ public class Opening : MonoBehaviour
 
     void Start()
     {
-        animator = FindObjectOfType<Animator>();
+        animator = GetComponent<Animator>();
         DontDestroyOnLoad(this);
     }
 

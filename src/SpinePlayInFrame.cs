@@ -41,6 +41,7 @@ public class SpinePlayInFrame : MonoBehaviour
 		// Catching plays from the pivot point to the end, and HandleFinish then resumes the idle
 		// loop.
 		trackEntry.TrackTime = (duration * pivot);
+		trackEntry.Complete -= HandleFinish;
 		trackEntry.Complete += HandleFinish;
 	}
 

@@ -15,10 +15,10 @@ public class Spot : MonoBehaviour, MMEventListener<MMMoveCatEvent>, MMEventListe
 
     public void ClearSpot() {
         cat.OnUpdateLevel -= UpgradeCat;
-        cat = null;
         if (CatOut != null) {
             CatOut(cat);
         }
+        cat = null;
         this.catNumber.SetActive(false);
        
     }

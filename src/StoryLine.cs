@@ -13,12 +13,13 @@ public class StoryLine : MonoBehaviour
 
     private void OnEnable()
     {
-        // Each enable restarts from the first line, so contents must not be empty.
+        // Each enable restarts from the first line, so contents must not be empty. The close
+        // button shows at once when that line is also the last.
         index = 0;
         textContent.text = contents[index];
         if (closeButton)
         {
-            closeButton.gameObject.SetActive(false);
+            closeButton.gameObject.SetActive(index == contents.Count-1);
         }
     }
 

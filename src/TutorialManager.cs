@@ -107,7 +107,8 @@ MMEventListener<MMBuyCatEvent>, MMEventListener<MMOpenEggEvent>, MMEventListener
         FindObjectOfType<RandomSpawnSystem>().StartSpawn();
     }
     /// <summary>
-    /// Moving a cat into a fishing spot ends tutorial 1, re-freezes cats and starts tutorial 2.
+    /// Moving a cat into a fishing spot ends tutorial 1, stops following the fusion popup,
+    /// re-freezes cats and starts tutorial 2.
     /// </summary>
     public void FinishTutorial1(Cat cat)
     {
@@ -117,6 +118,7 @@ MMEventListener<MMBuyCatEvent>, MMEventListener<MMOpenEggEvent>, MMEventListener
         }
         Tutorial tutorial1 = tutorials.Find(x => x.ID == 1);
         tutorial1.FinishTutorial();
+        fusionPopup.OnFinish -= CloseFusionPopup;
         SpotManager.Instance.UnlockFishingSpot();
         Cat[] cats = FindObjectsOfType<Cat>();
         for (int i = 0; i < cats.Length; i++)
@@ -203,12 +205,9 @@ MMEventListener<MMBuyCatEvent>, MMEventListener<MMOpenEggEvent>, MMEventListener
         tutorial1.NextStep();
     }
 
-    /// <summary>
-    /// Guarded by tutorial 2, not 1, but it advances tutorial 1's steps.
-    /// </summary>
     public void OnMMEvent(MMOpenEggEvent eventType)
     {
-        if (isFinish(2))
+        if (isFinish(1))
         {
             return;
         }

@@ -76,8 +76,7 @@ public class X2GoldPopup : MonoBehaviour
     }
 
     /// <summary>
-    /// In the editor the boost is granted directly, and the ad call below still runs, so it can be
-    /// granted twice there.
+    /// In the editor the boost is granted directly, without an ad.
     /// </summary>
     public void WatchAds()
     {
@@ -89,6 +88,7 @@ public class X2GoldPopup : MonoBehaviour
             MMEventManager.TriggerEvent(new WatchAdsEvent());
             x2Image.sprite = x2Sprite;
             isWatchedAd = true;
+            return;
         }
 
         // Only a reward result of true grants the boost; a closed or failed ad leaves everything

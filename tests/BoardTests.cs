@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 using Xunit;
 
@@ -83,6 +84,9 @@ public class BoardTests
             Assert.False(world.Shows("Hint"));
             world.Wait(10);
             Assert.Equal("Hint: [hint_hand]", world.Under("Hint"));
+            // The next hint's tween replaces the last one's.
+            world.Wait(10);
+            Assert.Equal(1, world.Find("Hint").transform.DOKill());
             world.Drag("Spot1/Cat", "FishingSpot1");
             Assert.False(world.Shows("Hint"));
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -54,7 +55,7 @@ public class EconomyTests
             Assert.True(world.Shows("X5SuccessText"));
             Assert.Equal("SpeedText: \"SPEED X5\"", world.Under("SpeedText"));
             Assert.Equal(world.Find("CharacterStart").transform.position, world.Find("Character").transform.position);
-            // The second ad of the session comes from the other network.
+            // A second ad in the session.
             world.Tap("X5SuccessClose");
             double boost = world.Data<GoldX5Data>(DataKey.X5DATA).currentCoolDown;
             world.Tap("Character");
@@ -75,7 +76,7 @@ public class EconomyTests
             world.Tap("OfflineClaim");
             world.Wait(1);
             Assert.Equal("GoldText: \"200\"", world.Under("GoldText"));
-            // Doubled by an ad twice in a session: the second ad comes from the other network.
+            // Doubled by an ad twice in a session.
             world.Away(100);
             world.Tap("OfflineX2");
             world.Away(100);
@@ -135,7 +136,12 @@ public class EconomyTests
         using (World world = new World().PastTutorials().Saved("PData", "{\"Gold\":1234567}").Start())
         {
             Assert.Equal("GoldText: \"1.23M\"", world.Under("GoldText"));
-            Assert.Equal(1500, world.Data<TemplateList>(DataKey.TEMPLATE).ParseToNumber("1.5 K"));
+            TemplateList templates = world.Data<TemplateList>(DataKey.TEMPLATE);
+            Assert.Equal(1500, templates.ParseToNumber("1.5 K"));
+            // Past a float's range and precision.
+            Assert.Equal("1ii", templates.ParseToString(1e39));
+            Assert.Equal(1.5, templates.ParseToNumber("1.5 ii") / 1e39, 6);
+            Assert.Equal(1234567.89, templates.ParseToNumber("1234567.89"));
         }
     }
 
@@ -148,7 +154,8 @@ public class EconomyTests
             world.Tap("X2AdButton");
             Assert.Equal("X2Time: \"02:29\"", world.Under("X2Time"));
             Assert.Equal(1, world.Data<MissionDataList>(DataKey.MISSION_DATA).list[2].process);
-            // The second ad of the session comes from the other network.
+            // The closed ad loaded the next one.
+            Assert.True(GoogleMobileAds.Api.RewardBasedVideoAd.Instance.IsLoaded());
             world.Tap("X2Close");
             world.Tap("X2SuccessClose");
             world.Tap("X2Button");
@@ -157,6 +164,11 @@ public class EconomyTests
             Assert.Equal(2, world.Data<MissionDataList>(DataKey.MISSION_DATA).list[2].process);
             int closed = 0;
             GoogleMobileAdsBehaviour ads = Singleton<GoogleMobileAdsBehaviour>.Instance;
+            // A watched ad is reported once, as rewarded.
+            List<bool> results = new List<bool>();
+            ads.ShowAdmobReward(results.Add);
+            world.Wait(0.1f);
+            Assert.Equal(new[] { true }, results);
             ads.ShowInterstitial((s, e) => closed++);
             world.Wait(0.1f);
             ads.ShowInterstitial((s, e) => closed++);

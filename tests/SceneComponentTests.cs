@@ -120,6 +120,7 @@ public class SceneComponentTests
     class Injected : MonoBehaviour
     {
         [GetComponent] public SpriteRenderer sprite;
+        [GetComponent] public Renderer renderer;
     }
 
     [Fact]
@@ -145,6 +146,7 @@ public class SceneComponentTests
             GameObject go = new GameObject("Injected", typeof(SpriteRenderer), typeof(Injected));
             Object.FindObjectOfType<GetComponents>().InJectComponent(go);
             Assert.Same(go.GetComponent<SpriteRenderer>(), go.GetComponent<Injected>().sprite);
+            Assert.Same(go.GetComponent<SpriteRenderer>(), go.GetComponent<Injected>().renderer);
         }
     }
 }

@@ -23,12 +23,18 @@ public class StartAndTutorialTests
             Assert.Equal(new[] { "daily_merge_20", "daily_cat_5", "daily_ads_3", "ach_merge_100", "ach_merge_1000", "ach_cat_10", "ach_cat_20", "ach_ads_20" },
                 world.Data<MissionDataList>(DataKey.MISSION_DATA).list.Select(m => m.missionID));
         }
+        // A saved mission file without a list is seeded the same way.
+        using (World world = new World().Saved("MissionData", "{\"list\":null}").Start())
+        {
+            Assert.Equal(8, world.Data<MissionDataList>(DataKey.MISSION_DATA).list.Count);
+        }
     }
 
     [Fact]
     public void Job02_StoryLineThenTutorialsOneToFour()
     {
-        using (World world = new World().Start())
+        // Story line 1, two free eggs hatched and merged.
+        System.Action<World> toMerge = world =>
         {
             Assert.Equal("StoryLine1Text: \"Grandma left you her garden by the lake.\"", world.Under("StoryLine1Text"));
             world.Tap("StoryLine1Next");
@@ -43,6 +49,10 @@ public class StartAndTutorialTests
             world.Tap("Spot2/Cat");
             world.Drag("Spot1/Cat", "Spot2");
             world.Wait(1.5f);
+        };
+        using (World world = new World().Start())
+        {
+            toMerge(world);
             world.Tap("FusionClose");
             world.Tap("RewardClose");
             Assert.True(world.Shows("FishingHand"));
@@ -56,6 +66,21 @@ public class StartAndTutorialTests
             Assert.Equal(1, (int)world.File("prefs")["Tutorial_2"]);
             world.Wait(61);
             Assert.Single(Regex.Matches(world.Screen, @"Cat\(Clone\): \[egg\]"));
+        }
+        // Tutorial 1 ended at the fishing spot before the fusion popup closed: neither closing it
+        // nor hatching an egg in tutorial 2 brings a step of tutorial 1 back.
+        using (World world = new World().Start())
+        {
+            toMerge(world);
+            world.Drag("Spot2/Cat", "FishingSpot1");
+            world.Tap("FusionClose");
+            world.Tap("RewardClose");
+            Assert.True(world.Shows("WaitFishHand"));
+            Assert.False(world.Shows("FishingHand"));
+            world.Tap("QuickBuyButton");
+            world.Tap("Spot1/Cat");
+            Assert.Equal("1 cat_1", world.Cat("Spot1"));
+            Assert.False(world.Shows("FishingHand"));
         }
         // Tutorial 3: a first level 6 cat opens the booster shop with hands until a booster is bought.
         using (World world = new World().PastTutorials().Pref("HighestLevelCat", 5).Cats(3, 5, 4, 5).Saved("PData", "{\"level\":1}").Start())
@@ -83,6 +108,18 @@ public class StartAndTutorialTests
             // The TutorialManager is gone now; quitting still saves the level the merge reached.
             Host.Quit();
             Assert.Equal(2, (int)world.File("PData")["level"]);
+        }
+        // Story line 3 on a later slide, once cat 14 is unlocked.
+        using (World world = new World().PastTutorials(3).Pref("HighestLevelCat", 13).Cats(3, 13, 4, 13).Start())
+        {
+            world.Tap("HomeButton");
+            Assert.True(world.Shows("StoryLine2Text"));
+            world.Tap("YardButton");
+            world.Drag("Spot3/Cat", "Spot4");
+            world.Wait(1.5f);
+            world.Tap("FusionClose");
+            world.Tap("HomeButton");
+            Assert.Equal("StoryLine3Text: \"A level 14 cat! The whole lake knows your name now.\"", world.Under("StoryLine3Text"));
         }
     }
 }

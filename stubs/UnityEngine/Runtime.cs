@@ -1,5 +1,6 @@
 // Stand-ins for Unity's runtime statics: Time (advanced only by the host's frames), Input,
-// Screen, Application (persistentDataPath from the GAME_DATA setting), Debug (to Player.log).
+// Screen, Application (an Android player; persistentDataPath from the GAME_DATA setting), Debug
+// (to Player.log).
 using System;
 using System.IO;
 
@@ -25,12 +26,17 @@ namespace UnityEngine
         public static int height { get { return 1920; } }
     }
 
+    public enum RuntimePlatform { Android, IPhonePlayer }
+
     public static class Application
     {
         public static int targetFrameRate;
 
         /// <summary>This is a player build, never the editor.</summary>
         public static bool isEditor { get { return false; } }
+
+        /// <summary>The game is an Android build.</summary>
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
         /// <summary>The GAME_DATA setting, else a folder in the user's home.</summary>
         public static string persistentDataPath
