@@ -24,6 +24,15 @@ public class ProgressTests
             Assert.True(world.Shows("ShopButton"));
             Assert.Equal(3000, world.Player.Gold);
         }
+        // Level 4's row grants gold and a fishing spot, each in its own panel.
+        using (World world = new World().PastTutorials().Pref("HighestLevelCat", 3).Cats(1, 2, 2, 2).Saved("PData", "{\"level\":3,\"currentExp\":29}").Start())
+        {
+            world.Drag("Spot1/Cat", "Spot2");
+            world.Wait(1);
+            Assert.Equal("GoldRewardValue: \"+ 2K\"", world.Under("GoldRewardValue"));
+            Assert.Equal("FishingSpotRewardValue: \"+ 1\"", world.Under("FishingSpotRewardValue"));
+            Assert.False(world.Shows("SpotRewardValue"));
+        }
     }
 
     [Fact]
